@@ -49,6 +49,12 @@ public class CharacterAnimationManager : MonoBehaviour
         
         if (m_Character != null)
             Destroy(m_Character);
+
+        m_CurCharacterIndex = _index;
+        m_Character = Instantiate(Resources.Load(ImageResourceManager.Instance.GetCharacterPrefabPath(_index))) as GameObject;
+        m_Character.transform.parent = m_CharacterPivot;
+        m_Character.transform.localPosition = Vector3.zero;
+        StartAnimation();
     }
 
     protected void StartAnimation()

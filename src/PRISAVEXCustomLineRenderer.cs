@@ -73,33 +73,31 @@ public class PRISAVEXCustomLineRenderer : MonoBehaviour {
 
 		m_Mesh = new Mesh();
 
-		// Four vertices per segment between neighbouring points, so MaxPoints must be at least 2;
-		// for example, 10 points give 9 quads and 36 vertices.
-		m_Mesh.vertices = new Vector3[4 * (MaxPoints - 1)];
+		// Two vertices per point, one each side; quad a joins points a and a+1 (vertices 2a to 2a+3),
+		// so MaxPoints must be at least 2; for example, 10 points give 9 quads and 20 vertices.
+		m_Mesh.vertices = new Vector3[2 * MaxPoints];
 
 		List<int> _triangleList = new List<int>();
 		for (int a = 0; a < MaxPoints - 1; a++)
 		{
 			// Each quad is two triangles, (0,1,2) and (1,3,2).
-			_triangleList.Add(a * 4 + 0); 
-			_triangleList.Add(a * 4 + 1); 
-			_triangleList.Add(a * 4 + 2);
-			_triangleList.Add(a * 4 + 1);
-			_triangleList.Add(a * 4 + 3);
-			_triangleList.Add(a * 4 + 2);
+			_triangleList.Add(a * 2 + 0); 
+			_triangleList.Add(a * 2 + 1); 
+			_triangleList.Add(a * 2 + 2);
+			_triangleList.Add(a * 2 + 1);
+			_triangleList.Add(a * 2 + 3);
+			_triangleList.Add(a * 2 + 2);
 		}
 		m_Mesh.triangles = _triangleList.ToArray();
 
 		List<Vector2> _uvList = new List<Vector2>();
 
-		for (int a = 0; a < MaxPoints - 1; a++)
+		for (int a = 0; a < MaxPoints; a++)
 		{
 			if (UVRepeat)
 			{
-				_uvList.Add(new Vector2(0.0f, 0.0f));
-				_uvList.Add(new Vector2(0.0f, 1.0f));
-				_uvList.Add(new Vector2(1.0f, 0.0f));
-				_uvList.Add(new Vector2(1.0f, 1.0f));
+				_uvList.Add(new Vector2(a % 2, 0.0f));
+				_uvList.Add(new Vector2(a % 2, 1.0f));
 			}
 			else
 			{
@@ -107,8 +105,6 @@ public class PRISAVEXCustomLineRenderer : MonoBehaviour {
 				// segment 3 spans u 0.3 to 0.4.
 				_uvList.Add(new Vector2(a / (float)MaxPoints, 0f));
 				_uvList.Add(new Vector2(a / (float)MaxPoints, 1f));
-				_uvList.Add(new Vector2((a + 1) / (float)MaxPoints, 0f));
-				_uvList.Add(new Vector2((a + 1) / (float)MaxPoints, 1f));
 			}
 		}
 
@@ -157,7 +153,7 @@ public class PRISAVEXCustomLineRenderer : MonoBehaviour {
 			if (a == 0)
 			{
 				Vector3 _v1 = PositionList[a] + Vector3.up * m_Width * 0.5f;
-				Vector3 _v2 = PositionList[a] + Vector3.up * m_Width * 0.5f;
+				Vector3 _v2 = PositionList[a] - Vector3.up * m_Width * 0.5f;
 
 				// The mesh is drawn in this transform's local space, so world points are converted
 				// back.
@@ -175,7 +171,7 @@ public class PRISAVEXCustomLineRenderer : MonoBehaviour {
 			Vector3 _deltapos = Vector3.Cross(Vector3.forward, _predelta); 
 
 			Vector3 v1 = PositionList[a] + _deltapos * m_Width * 0.5f;
-			Vector3 v2 = PositionList[a] + _deltapos * m_Width * 0.5f;
+			Vector3 v2 = PositionList[a] - _deltapos * m_Width * 0.5f;
 
 			Vector3 lv1 = transform.worldToLocalMatrix.MultiplyPoint(v1);
 			Vector3 lv2 = transform.worldToLocalMatrix.MultiplyPoint(v2);

@@ -101,7 +101,7 @@ public class testgamemanager : MonoBehaviour {
 		if( m_Player.transform.position.y > m_Camera.orthographicSize ||
 		    m_Player.transform.position.y < -m_Camera.orthographicSize )
 		{
-			m_GameOver.ShowGameOver();
+			ShowGameOver();
 		}
 	}
 

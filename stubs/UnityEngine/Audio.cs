@@ -1,0 +1,26 @@
+// Stand-in for the Unity engine (UnityEngine): AudioClip and AudioSource (playing prints the clip's name).
+using System;
+
+namespace UnityEngine;
+
+public class AudioClip : Object
+{
+	// Stand-in constructor: the host makes clips by name.
+	public AudioClip(string _name) { name = _name; }
+}
+
+public class AudioSource : Behaviour
+{
+	public AudioClip clip;
+	public bool loop, mute;
+	public float volume = 1f;
+	public bool isPlaying { get; private set; }
+
+	public void Play()
+	{
+		isPlaying = clip != null;
+		PlayOneShot(clip);
+	}
+	public void Stop() => isPlaying = false;
+	public void PlayOneShot(AudioClip _clip) { if (_clip != null) Console.WriteLine("Audio: play " + _clip.name + (mute ? " (muted)" : "")); }
+}

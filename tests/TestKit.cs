@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the host in-process on a fresh data folder and runs its typed commands, returning what they print.
+public static class TestKit
+{
+    public static string Start(string _cloud = null)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
+        GooglePlayGames.PlayGamesPlatform.PlayerId = "player1";
+        GooglePlayGames.PlayGamesPlatform.RefuseSignIn = false;
+        GooglePlayGames.PlayGamesPlatform.CloudFolder = _cloud;
+        Capture(() => HostSession.Start(dir));
+        return dir;
+    }
+
+    public static string Run(params string[] _lines)
+    {
+        return Capture(() => { foreach (string line in _lines) HostSession.Run(line); });
+    }
+
+    public static string Capture(Action _action)
+    {
+        TextWriter old = Console.Out;
+        StringWriter sw = new StringWriter();
+        Console.SetOut(sw);
+        try { _action(); }
+        finally { Console.SetOut(old); }
+        return sw.ToString();
+    }
+}

@@ -6,7 +6,7 @@ using UnityEngine;
 public class Constant
 {
     // LoadingWindows 키
-    public const string DefalutAppName = "PaperFlyer";
+    public const string DefalutAppName = "GameDataKey";
     public const string AppVersionInfo = "1.0.0";
 
     // 씬 이름

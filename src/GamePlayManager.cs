@@ -145,7 +145,7 @@ public class GamePlayManager : MonoBehaviour
             }
         }
 
-        _obj.transform.position = m_Character.transform.position + Vector3.right * m_SpawnDistance;
+        _obj.transform.position = new Vector3(m_Character.transform.position.x + m_SpawnDistance, 0f, 0f);
     }
 
     public void PassedObstacle()

@@ -7,9 +7,10 @@ using Xunit;
 // Starts the host in-process on a fresh data folder and runs its typed commands, returning what they print.
 public static class TestKit
 {
-    public static string Start(string _cloud = null)
+    // A new data folder unless _dir is given (the same folder again is a restart of the same device).
+    public static string Start(string _dir = null, string _cloud = null)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
+        string dir = _dir ?? Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
         GooglePlayGames.PlayGamesPlatform.PlayerId = "player1";
         GooglePlayGames.PlayGamesPlatform.RefuseSignIn = false;
         GooglePlayGames.PlayGamesPlatform.CloudFolder = _cloud;

@@ -6,20 +6,7 @@ public static class MainScene
 {
     public static void Build()
     {
-        foreach (string path in new[] { AudioManager.SOUND_CLICK, AudioManager.SOUND_SCORE, AudioManager.SOUND_SIZEUP,
-            AudioManager.SOUND_SIZEDOWN, AudioManager.SOUND_SPEEDUP, AudioManager.SOUND_SPEEDDOWN, AudioManager.SOUND_GAMEOVER,
-            "BGM/Theme1", "BGM/Theme2", "BGM/Theme3" })
-            SceneKit.Clip(path);
-
-        // Placeholder character prefabs: trail, spline trail and particles on the root.
-        foreach (GameCharacterBalanceInfo info in GameBalanceDataManager.Instance.m_CharacterList)
-        {
-            GameObject ch = SceneKit.Prefab("Character" + info.Index, ImageResourceManager.Instance.GetCharacterPrefabPath(info.Index));
-            SceneKit.Sprite("Sprite", ch, ImageResourceManager.Instance.GetCharacterSpriteName(info.Index));
-            ch.AddComponent<SplineTrailRenderer>();
-            ch.AddComponent<TrailRenderer>().time = 0.5f;
-            ch.AddComponent<ParticleSystem>();
-        }
+        SceneKit.GameAssets();
 
         SceneKit.Make("InitManager").AddComponent<InitManager>();
         Camera cam = SceneKit.Cam("Camera", 5f);

@@ -8,14 +8,7 @@ public static class PlayScene
 
     public static void Build()
     {
-        foreach (string s in new[] { "Click", "Score", "SizeUp", "SizeDown", "SpeedUp", "SpeedDown", "GameOver" }) SceneKit.Clip("Sound/" + s);
-        for (int i = 1; i <= 3; i++) SceneKit.Clip("BGM/Theme" + i);
-        // Placeholder character prefabs (Main's templates are gone with Main).
-        foreach (GameCharacterBalanceInfo c in GameBalanceDataManager.Instance.m_CharacterList)
-        {
-            string path = ImageResourceManager.Instance.GetCharacterPrefabPath(c.Index);
-            if (!Resources.Load(path)) SceneKit.Prefab("Character" + c.Index, path).AddComponent<tk2dSprite>();
-        }
+        SceneKit.GameAssets();
 
         Camera cam = SceneKit.Cam("Camera", 5f);
         cam.transform.position = new Vector3(0f, 0f, -10f);

@@ -93,4 +93,24 @@ public static class SceneKit
         if (_path != null) Resources.Register(_path, go);
         return go;
     }
+
+    // What the menu and the game load from Resources: AudioManager's sounds, the themes' BGM, and a placeholder
+    // prefab a character (its sprite, and the spline trail, trail and particles the fly-by resets). A scene load
+    // destroys the templates, so each scene that needs them calls this.
+    public static void GameAssets()
+    {
+        foreach (string path in new[] { AudioManager.SOUND_CLICK, AudioManager.SOUND_SCORE, AudioManager.SOUND_SIZEUP,
+            AudioManager.SOUND_SIZEDOWN, AudioManager.SOUND_SPEEDUP, AudioManager.SOUND_SPEEDDOWN, AudioManager.SOUND_GAMEOVER,
+            "BGM/Theme1", "BGM/Theme2", "BGM/Theme3" })
+            Clip(path);
+
+        foreach (GameCharacterBalanceInfo info in GameBalanceDataManager.Instance.m_CharacterList)
+        {
+            GameObject ch = Prefab("Character" + info.Index, ImageResourceManager.Instance.GetCharacterPrefabPath(info.Index));
+            Sprite("Sprite", ch, ImageResourceManager.Instance.GetCharacterSpriteName(info.Index));
+            ch.AddComponent<SplineTrailRenderer>();
+            ch.AddComponent<TrailRenderer>().time = 0.5f;
+            ch.AddComponent<ParticleSystem>();
+        }
+    }
 }

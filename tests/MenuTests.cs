@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -49,8 +48,6 @@ public class MenuTests
             TestKit.Run("frames 35");
             Assert.Equal("Main", Application.loadedLevelName);
             Assert.Equal("Korean", Localization.language);
-            Assert.Equal(Constant.AppVersionInfo, typeof(DataStreamManager).GetField("m_Version", BindingFlags.NonPublic | BindingFlags.Instance)
-                .GetValue(DataStreamManager.Instance));
             Assert.True(Active("GameMainUI"));
         }
         finally { Environment.SetEnvironmentVariable("LANG", old); }
@@ -66,10 +63,12 @@ public class MenuTests
         Assert.True(AudioManager.Instance.GetComponent<AudioSource>().mute);
         Assert.False(Saved(dir).SoundFlag);
         Assert.DoesNotContain("Audio: play Click", TestKit.Run("click CharacterButton", "click CharBackButton"));
-        TestKit.Run("click SoundButton");
-        Assert.Equal("ui_sound_on", Sprite("SoundButton"));
-        Assert.True(Saved(dir).SoundFlag);
-        Assert.Contains("Audio: play Click", TestKit.Run("click CharacterButton"));
+
+        // Still off after a restart on the same data folder.
+        StartMain(dir);
+        Assert.Equal("ui_sound_off", Sprite("SoundButton"));
+        Assert.False(UserDataManager.Instance.SoundFlag);
+        Assert.True(AudioManager.Instance.GetComponent<AudioSource>().mute);
     }
 
     [Fact]

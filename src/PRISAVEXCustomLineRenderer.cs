@@ -166,9 +166,9 @@ public class PRISAVEXCustomLineRenderer : MonoBehaviour {
 				continue;
 			}
 			Vector3 _predelta = PositionList[a] - PositionList[a - 1];
-			// Crossing with forward turns the segment 90 degrees in the XY plane. The result is
-			// not normalized, so the offset grows with segment length.
-			Vector3 _deltapos = Vector3.Cross(Vector3.forward, _predelta); 
+			// Crossing with forward turns the segment 90 degrees in the XY plane; normalized, so
+			// every point's two vertices are m_Width apart.
+			Vector3 _deltapos = Vector3.Cross(Vector3.forward, _predelta).normalized; 
 
 			Vector3 v1 = PositionList[a] + _deltapos * m_Width * 0.5f;
 			Vector3 v2 = PositionList[a] - _deltapos * m_Width * 0.5f;

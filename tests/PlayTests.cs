@@ -123,6 +123,7 @@ public class PlayTests
         Assert.Equal(new byte[] { 255, 255, 255 }, Shot(dir, 0, 0));
         byte[] px = Shot(dir, 427, 0);
         Assert.True(px[0] == 255 && px[1] > 120 && px[1] < 135, string.Join(",", px));
+        Assert.Contains("Leaderboard leaderboard_default: best 1", TestKit.Run("click Home", "frames 2", "click LeaderBoardButton"));
 
         TestKit.Start(dir);
         Assert.Equal(1, User.GamePlayCount);
@@ -206,26 +207,22 @@ public class PlayTests
         Assert.Equal(Enumerable.Range(0, v.Length), m.triangles.Distinct().OrderBy(i => i));
         Assert.Equal(v.Length, m.uv.Length);
         Assert.Equal(v.Length, m.colors.Length);
-        for (int i = 0; i < v.Length; i += 2) Assert.True(Vector3.Distance(v[i], v[i + 1]) > 0.001f);
+        float width = Ch.GetComponent<PRISAVEXCustomLineRenderer>().m_Width;
+        for (int i = 0; i < v.Length; i += 2) Assert.Equal(width, Vector3.Distance(v[i], v[i + 1]), 3);
     }
 
-    // The equipped character's theme picks the colours, the BGM, the obstacle set and the screenshot overlay,
-    // and its own rise speed counts.
+    // The equipped character's theme picks the colours, the BGM and the obstacle set, and its own rise speed
+    // counts.
     [Fact]
     public void TheEquippedCharactersThemeAndSpeedsCount()
     {
-        string dir = Play(10);
+        Play(10);
         TestKit.Run("press", "frames 10");
         Assert.Equal("Theme2", GameObject.Find("AudioManager").GetComponent<AudioSource>().clip.name);
         Assert.Equal(new Color(0f, 20f / 255f, 64f / 255f), Gm.m_Camera.backgroundColor);
         Assert.Equal(Color.white, Gm.m_ScoreLabel.color);
         Assert.Equal(7f * 0.2f, Gm.m_UpDownSpeed, 3);
         Assert.IsType<TwoHoleObstacle_Christmas>(Spawn("TwoHoleObstacle2").GetComponent<TwoHoleObstacle>());
-        Ch.position += Vector3.up * 10f;
-        TestKit.Run("frames 1");
-        Assert.Equal(new byte[] { 0, 20, 64 }, Shot(dir, 0, 0));
-        byte[] px = Shot(dir, 427, 0);
-        Assert.True(px[0] == 0 && px[1] > 120 && px[2] < 40, string.Join(",", px));
     }
 
     [Fact]

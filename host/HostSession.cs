@@ -101,6 +101,7 @@ public static class HostSession
                 try { v = Fmt(m.Item2()); } catch (Exception) { continue; }
                 if (v != null) Console.WriteLine("  " + t.Name + "." + m.Item1 + " = " + v);
             }
+            if (c is LineRenderer) Console.WriteLine("  LineRenderer.points = " + Fmt(typeof(LineRenderer).GetField("m_Positions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c)));
         }
     }
 
@@ -111,6 +112,7 @@ public static class HostSession
         if (_v is Vector3) { Vector3 v = (Vector3)_v; return "(" + Fmt(v.x) + ", " + Fmt(v.y) + ", " + Fmt(v.z) + ")"; }
         if (_v is Vector2) { Vector2 v = (Vector2)_v; return "(" + Fmt(v.x) + ", " + Fmt(v.y) + ")"; }
         if (_v is Color) { Color c = (Color)_v; return "RGBA(" + Fmt(c.r) + ", " + Fmt(c.g) + ", " + Fmt(c.b) + ", " + Fmt(c.a) + ")"; }
+        if (_v is Mesh) return Fmt(((Mesh)_v).vertices);
         if (_v is UnityEngine.Object) { UnityEngine.Object o = (UnityEngine.Object)_v; return o == null ? "null" : o.name; }
         if (_v is string || _v is bool || _v is Enum || (_v != null && _v.GetType().IsPrimitive)) return _v.ToString();
         if (_v is IList)

@@ -63,12 +63,6 @@ public static class SceneKit
         return c;
     }
 
-    // A blank placeholder texture.
-    public static Texture2D Blank(int _w = 4, int _h = 4)
-    {
-        return new Texture2D(_w, _h);
-    }
-
     // An AudioClip named after the last part of _path, registered for Resources.Load(_path).
     public static AudioClip Clip(string _path)
     {

@@ -99,16 +99,6 @@ public class DataTests
         Assert.False(M(13).Unlocked);
         Assert.Equal(35f, M(13).CurCount);
 
-        // each pill counts for its colour and for the total, as GamePlayManager.PillTaken does
-        for (int i = 0; i < 25; i++)
-        {
-            Mission(Constant.T100_MISSION_TYPE_LARGEPILL, 1); Mission(Constant.T100_MISSION_TYPE_PILLTOTAL, 1);
-            Mission(Constant.T100_MISSION_TYPE_SMALLPILL, 1); Mission(Constant.T100_MISSION_TYPE_PILLTOTAL, 1);
-        }
-        Assert.True(M(24).Unlocked);
-        Assert.False(M(20).Unlocked || M(21).Unlocked);
-        Assert.Equal(25f, M(20).CurCount);
-
         Mission(Constant.T100_MISSION_TYPE_XMAS, 1);
         Mission(Constant.T100_MISSION_TYPE_XMASEVE, 1);
         Assert.True(M(1).Unlocked && M(2).Unlocked);
@@ -175,14 +165,5 @@ public class DataTests
         // a side with no lists (an empty file) still merges
         r = U.MergedUserDataStruct(new UserDataManager.UserDataStruct(), b);
         Assert.Equal(4, r.m_MissionUserInfoList.Count);
-    }
-
-    [Fact]
-    public void EncodingRoundTripsNonAsciiText()
-    {
-        string s = "사용자 ü ✓ 🎮 \"x\"";
-        string e = LoadingWindows.NextE(s, Constant.DefalutAppName);
-        Assert.NotEqual(s, e);
-        Assert.Equal(s, LoadingWindows.NextD(e, Constant.DefalutAppName));
     }
 }

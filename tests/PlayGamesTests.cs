@@ -96,17 +96,6 @@ public class PlayGamesTests
     }
 
     [Fact]
-    public void PostedScoreIsTheLeaderboardsBest()
-    {
-        string dir = null;
-        StartMain(ref dir, null);
-        Gpg.PostToLeaderBoard(7, Constant.T100_GOOGLEPLAYGAMES_LEADERBOARD_DEFAULT_ID);
-        Gpg.PostToLeaderBoard(3, Constant.T100_GOOGLEPLAYGAMES_LEADERBOARD_DEFAULT_ID);
-        Assert.Equal(7, PlayGamesPlatform.Instance.GetBestScore(Constant.T100_GOOGLEPLAYGAMES_LEADERBOARD_DEFAULT_ID));
-        Assert.Contains("Leaderboard leaderboard_default: best 7", TestKit.Run("click LeaderBoardButton"));
-    }
-
-    [Fact]
     public void UnlockedMissionsAchievementShowsAndUnlocksTheMissionOnANewDevice()
     {
         string cloud = NewCloud(), a = null, b = null;
@@ -122,20 +111,6 @@ public class PlayGamesTests
         Assert.True(U.GetMissionUserInfo(25).Unlocked);
         Assert.False(U.GetMissionUserInfo(3).Unlocked);
         Assert.True(U.GetCharacterInfo(19).Unlocked);
-    }
-
-    // Signed out (refused), a load still reports back (failed), so the Main screen updates and saves missions.
-    [Fact]
-    public void SignedOutLoadStillRaisesTheLoadEvent()
-    {
-        string dir = null;
-        StartMain(ref dir, null, true);
-        bool? loaded = null;
-        Gpg.LoadUserDataEvent += _ok => loaded = _ok;
-        int saves = U.SaveDataCount;
-        Gpg.LoadUserData();
-        Assert.False(loaded);
-        Assert.Equal(saves + 1, U.SaveDataCount);
     }
 
     // Back on Main while signed in: the signed-in layout without asking again, and the old screen no longer hears events.

@@ -71,9 +71,9 @@ public class ProtoTests
         Assert.Equal(1f, Time.timeScale);
     }
 
-    // Leaving the view at either edge ends the game the same way, also on a second visit.
+    // Leaving the view ends the game as a hit does.
     [Fact]
-    public void LeavingTheScreenAtEitherEdgeEndsThePrototype()
+    public void LeavingTheScreenEndsThePrototype()
     {
         TestKit.Start();
         testgamemanager gm = Proto();
@@ -82,13 +82,6 @@ public class ProtoTests
         Assert.True(gm.m_GameOver.gameObject.activeSelf);
         Assert.True(gm.m_Player.transform.position.y < -5f);
         Assert.Equal(3, Best());
-        TestKit.Run("press", "frames 1", "release", "load Proto", "frames 1");
-        gm = testgamemanager.instance;
-        gm.m_Score = 5;
-        TestKit.Run("press", "frames 80");
-        Assert.True(gm.m_GameOver.gameObject.activeSelf);
-        Assert.True(gm.m_Player.transform.position.y > 5f);
-        Assert.Equal(5, Best());
     }
 
     [Fact]

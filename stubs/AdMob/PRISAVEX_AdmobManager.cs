@@ -1,5 +1,5 @@
-// Plain stand-in of the AdMob banner plug-in (an ad service, not rebuilt here): it only prints and
-// remembers that the banner was hidden.
+// Plain stand-in of the AdMob banner plug-in (an ad service, not rebuilt here): it only prints that
+// the banner was hidden.
 using System;
 
 public class PRISAVEX_AdmobManager
@@ -18,11 +18,8 @@ public class PRISAVEX_AdmobManager
         }
     }
 
-    public bool BannerHidden;
-
     public void HideBanner()
     {
-        BannerHidden = true;
         Console.WriteLine("AdMob: banner hidden");
     }
 }

@@ -37,7 +37,6 @@ namespace GooglePlayGames
 
         public bool authenticated { get { return m_Device != null && m_Device == Application.persistentDataPath; } }
         public string id { get { return authenticated ? PlayGamesPlatform.PlayerId : ""; } }
-        public string userName { get { return id; } }
 
         public void Authenticate(Action<bool> _callback)
         {
@@ -175,14 +174,6 @@ namespace GooglePlayGames
         {
             string path = PlayerFile("leaderboard_" + _board + ".txt");
             return File.Exists(path) ? long.Parse(File.ReadAllText(path)) : 0;
-        }
-
-        public void ShowLeaderboardUI()
-        {
-            if (!m_User.authenticated) { Debug.Log("Google Play Games: not signed in"); return; }
-            Debug.Log("Leaderboards:");
-            foreach (string path in Directory.GetFiles(Path.GetDirectoryName(PlayerFile("x")), "leaderboard_*.txt"))
-                ShowLeaderboardUI(Path.GetFileNameWithoutExtension(path).Substring(12));
         }
 
         public void ShowLeaderboardUI(string _leaderboardId)

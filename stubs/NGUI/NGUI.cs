@@ -6,7 +6,6 @@ public class UISprite : MonoBehaviour
 {
     public string spriteName;
     public float fillAmount = 1f;
-    public Color color = Color.white;
 
     public void MakePixelPerfect() { }
 }

@@ -35,7 +35,5 @@ namespace SimpleJSON
         }
 
         public static implicit operator string(JSONNode _node) { return _node == null ? null : _node.Value; }
-
-        public override string ToString() { return m_Element.GetRawText(); }
     }
 }

@@ -13,7 +13,6 @@ public class AudioSource : Behaviour
 {
 	public AudioClip clip;
 	public bool loop, mute;
-	public float volume = 1f;
 	public bool isPlaying { get; private set; }
 
 	public void Play()
@@ -21,6 +20,5 @@ public class AudioSource : Behaviour
 		isPlaying = clip != null;
 		PlayOneShot(clip);
 	}
-	public void Stop() => isPlaying = false;
 	public void PlayOneShot(AudioClip _clip) { if (_clip != null) Console.WriteLine("Audio: play " + _clip.name + (mute ? " (muted)" : "")); }
 }

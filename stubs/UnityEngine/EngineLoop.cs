@@ -10,7 +10,7 @@ namespace UnityEngine;
 public static class EngineLoop
 {
 	internal static readonly List<GameObject> s_Objects = new List<GameObject>();
-	internal static readonly List<(Object obj, float at)> s_Destroys = new List<(Object, float)>();
+	internal static readonly List<Object> s_Destroys = new List<Object>();
 	internal static object s_Pending;   // scene index or name to load at the frame's end
 	static readonly Dictionary<int, (string name, Action build)> s_Scenes = new Dictionary<int, (string, Action)>();
 	static readonly List<Coroutine> s_Routines = new List<Coroutine>();
@@ -77,8 +77,8 @@ public static class EngineLoop
 		RunRoutines(1);
 		ForEach(mb => Call(mb, "LateUpdate"), true);
 		RunRoutines(2);
-		s_Destroys.FindAll(d => d.at <= Time.time).ForEach(d => DestroyNow(d.obj));
-		s_Destroys.RemoveAll(d => !d.obj);
+		foreach (Object d in s_Destroys.ToArray()) DestroyNow(d);
+		s_Destroys.RemoveAll(d => !d);
 		Input.EndFrame();
 		object p = s_Pending;
 		s_Pending = null;
@@ -160,7 +160,7 @@ public static class EngineLoop
 		else
 		{
 			r.m_Done = false;
-			r.m_Stack.Push(_routine);
+			r.m_Routine = _routine;
 			s_Routines.Add(r);
 			Step(r);
 		}
@@ -173,26 +173,16 @@ public static class EngineLoop
 			if (ReferenceEquals(r.m_Owner, _owner) && (_name == null || r.m_Name == _name)) r.m_Done = true;
 	}
 
-	// Runs the routine until it yields something to wait for; a yielded IEnumerator runs nested.
+	// Runs the routine until it yields something to wait for.
 	static void Step(Coroutine _r)
 	{
-		while (!_r.m_Done)
-		{
-			IEnumerator e = _r.m_Stack.Peek();
-			if (!e.MoveNext()) { _r.m_Stack.Pop(); _r.m_Done = _r.m_Stack.Count == 0; }
-			else if (e.Current is IEnumerator nested) _r.m_Stack.Push(nested);
-			else
-			{
-				_r.m_Wait = e.Current;
-				_r.m_Frame = FrameCount;
-				_r.m_Tick = s_Tick;
-				if (e.Current is WaitForSeconds w) _r.m_Until = Time.time + w.m_Seconds;
-				return;
-			}
-		}
+		_r.m_Done = !_r.m_Routine.MoveNext();
+		_r.m_Wait = _r.m_Routine.Current;
+		_r.m_Frame = FrameCount;
+		_r.m_Tick = s_Tick;
 	}
 
-	// _phase 0: WaitForFixedUpdate, 1: after Update (null, WaitForSeconds, WWW, a Coroutine), 2: WaitForEndOfFrame.
+	// _phase 0: WaitForFixedUpdate, 1: after Update (null), 2: WaitForEndOfFrame.
 	static void RunRoutines(int _phase)
 	{
 		int tick = ++s_Tick;
@@ -202,7 +192,7 @@ public static class EngineLoop
 			if (!r.m_Owner || !r.m_Owner.gameObject.activeInHierarchy) { r.m_Done = true; continue; }
 			object w = r.m_Wait;
 			int kind = w is WaitForFixedUpdate ? 0 : w is WaitForEndOfFrame ? 2 : 1;
-			if (kind == _phase && (kind == 1 ? r.m_Frame < FrameCount && !(w is WaitForSeconds && Time.time < r.m_Until) && !(w is Coroutine c && !c.m_Done) : r.m_Tick < tick))
+			if (kind == _phase && (kind == 1 ? r.m_Frame < FrameCount : r.m_Tick < tick))
 				Step(r);
 		}
 		s_Routines.RemoveAll(r => r.m_Done);

@@ -56,13 +56,11 @@ public sealed class GameObject : Object
 
 	public static GameObject Find(string _name) => EngineLoop.s_Objects.Find(g => g.name == _name && g.activeInHierarchy);
 
-	public void SendMessage(string _methodName) => Send(_methodName, null, false);
-	public void SendMessage(string _methodName, object _value) => Send(_methodName, _value, true);
-	void Send(string _methodName, object _value, bool _hasArg)
+	public void SendMessage(string _methodName)
 	{
 		if (!activeInHierarchy) return;
 		foreach (Component c in m_Components.ToArray())
-			if (c is MonoBehaviour mb && mb) EngineLoop.Invoke(mb, _methodName, _value, _hasArg);
+			if (c is MonoBehaviour mb && mb) EngineLoop.Invoke(mb, _methodName, null, false);
 	}
 }
 
@@ -70,11 +68,9 @@ public class Component : Object
 {
 	public GameObject gameObject { get; internal set; }
 	public Transform transform => gameObject.transform;
-	public AudioSource audio => gameObject.audio;
 	public override string name { get => gameObject.name; set => gameObject.name = value; }
 	public T GetComponent<T>() => gameObject.GetComponent<T>();
 	public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-	public void SendMessage(string _methodName) => gameObject.SendMessage(_methodName);
 }
 
 public class Behaviour : Component

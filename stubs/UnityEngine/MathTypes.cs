@@ -8,23 +8,17 @@ public struct Vector2
 {
 	public float x, y;
 	public Vector2(float _x, float _y) { x = _x; y = _y; }
-	public static Vector2 zero => new Vector2(0, 0);
-	public static Vector2 one => new Vector2(1, 1);
-	public static implicit operator Vector3(Vector2 _v) => new Vector3(_v.x, _v.y, 0);
-	public static implicit operator Vector2(Vector3 _v) => new Vector2(_v.x, _v.y);
 }
 
 public struct Vector3
 {
 	public float x, y, z;
 	public Vector3(float _x, float _y, float _z) { x = _x; y = _y; z = _z; }
-	public Vector3(float _x, float _y) : this(_x, _y, 0) { }
 	public static Vector3 zero => new Vector3(0, 0, 0);
 	public static Vector3 one => new Vector3(1, 1, 1);
 	public static Vector3 up => new Vector3(0, 1, 0);
 	public static Vector3 down => new Vector3(0, -1, 0);
 	public static Vector3 right => new Vector3(1, 0, 0);
-	public static Vector3 left => new Vector3(-1, 0, 0);
 	public static Vector3 forward => new Vector3(0, 0, 1);
 	public float sqrMagnitude => x * x + y * y + z * z;
 	public float magnitude => (float)Math.Sqrt(sqrMagnitude);
@@ -56,9 +50,6 @@ public struct Quaternion
 		float h = _angle * Mathf.Deg2Rad * 0.5f, s = Mathf.Sin(h);
 		return new Quaternion(n.x * s, n.y * s, n.z * s, Mathf.Cos(h));
 	}
-	// Unity's order: z, then x, then y.
-	public static Quaternion Euler(float _x, float _y, float _z) => AngleAxis(_y, Vector3.up) * AngleAxis(_x, Vector3.right) * AngleAxis(_z, Vector3.forward);
-	public static Quaternion Euler(Vector3 _euler) => Euler(_euler.x, _euler.y, _euler.z);
 	public static Quaternion Inverse(Quaternion _q) => new Quaternion(-_q.x, -_q.y, -_q.z, _q.w);
 	public static Quaternion FromToRotation(Vector3 _from, Vector3 _to)
 	{
@@ -68,9 +59,6 @@ public struct Quaternion
 		float m = (float)Math.Sqrt(c.sqrMagnitude + (1 + d) * (1 + d));
 		return new Quaternion(c.x / m, c.y / m, c.z / m, (1 + d) / m);
 	}
-	public Vector3 eulerAngles => new Vector3(Deg(Math.Asin(Mathf.Clamp(2 * (w * x - y * z), -1, 1))),
-		Deg(Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y))), Deg(Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z))));
-	static float Deg(double _rad) { float d = (float)(_rad * Mathf.Rad2Deg) % 360f; return d < 0 ? d + 360f : d + 0f; }
 	public static Quaternion operator *(Quaternion _a, Quaternion _b) => new Quaternion(
 		_a.w * _b.x + _a.x * _b.w + _a.y * _b.z - _a.z * _b.y, _a.w * _b.y - _a.x * _b.z + _a.y * _b.w + _a.z * _b.x,
 		_a.w * _b.z + _a.x * _b.y - _a.y * _b.x + _a.z * _b.w, _a.w * _b.w - _a.x * _b.x - _a.y * _b.y - _a.z * _b.z);
@@ -102,8 +90,6 @@ public struct Color
 	public Color(float _r, float _g, float _b) : this(_r, _g, _b, 1f) { }
 	public static Color black => new Color(0, 0, 0);
 	public static Color white => new Color(1, 1, 1);
-	public static Color red => new Color(1, 0, 0);
-	public static Color clear => new Color(0, 0, 0, 0);
 	public static bool operator ==(Color _x, Color _y) => _x.r == _y.r && _x.g == _y.g && _x.b == _y.b && _x.a == _y.a;
 	public static bool operator !=(Color _x, Color _y) => !(_x == _y);
 }
@@ -125,26 +111,23 @@ public struct Rect
 
 public static class Mathf
 {
-	public const float PI = (float)Math.PI, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI;
+	public const float PI = (float)Math.PI, Deg2Rad = PI / 180f;
 	public static float Clamp(float _v, float _min, float _max) => _v < _min ? _min : _v > _max ? _max : _v;
 	public static int Clamp(int _v, int _min, int _max) => _v < _min ? _min : _v > _max ? _max : _v;
 	public static float Clamp01(float _v) => Clamp(_v, 0f, 1f);
 	public static float Sin(float _f) => (float)Math.Sin(_f);
 	public static float Cos(float _f) => (float)Math.Cos(_f);
 	public static float Abs(float _f) => Math.Abs(_f);
-	public static int Abs(int _v) => Math.Abs(_v);
 	public static float Min(float _a, float _b) => _a < _b ? _a : _b;
 	public static int Min(int _a, int _b) => _a < _b ? _a : _b;
 	public static float Max(float _a, float _b) => _a > _b ? _a : _b;
 	public static int Max(int _a, int _b) => _a > _b ? _a : _b;
 	public static float Lerp(float _a, float _b, float _t) => _a + (_b - _a) * Clamp01(_t);
-	public static float Sign(float _f) => _f >= 0f ? 1f : -1f;
 }
 
 public static class Random
 {
 	static System.Random s_Rng = new System.Random();
-	public static int seed { set { s_Rng = new System.Random(value); } }
 	public static float Range(float _min, float _max) => _min + (float)s_Rng.NextDouble() * (_max - _min);
 	public static int Range(int _min, int _max) => _max <= _min ? _min : s_Rng.Next(_min, _max);
 }

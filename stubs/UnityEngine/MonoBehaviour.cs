@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): MonoBehaviour, coroutines and yield instructions.
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine;
 
@@ -17,22 +16,16 @@ public class MonoBehaviour : Behaviour
 
 public class YieldInstruction { }
 
-// Also the running state: the stack of nested enumerators and what the top one waits for.
+// Also the running state: the routine and what it waits for.
 public sealed class Coroutine : YieldInstruction
 {
 	internal MonoBehaviour m_Owner;
 	internal string m_Name;
-	internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
+	internal IEnumerator m_Routine;
 	internal object m_Wait;
 	internal int m_Frame, m_Tick;
-	internal float m_Until;
 	internal bool m_Done = true;
 }
 
 public sealed class WaitForFixedUpdate : YieldInstruction { }
 public sealed class WaitForEndOfFrame : YieldInstruction { }
-public sealed class WaitForSeconds : YieldInstruction
-{
-	internal float m_Seconds;
-	public WaitForSeconds(float _seconds) { m_Seconds = _seconds; }
-}

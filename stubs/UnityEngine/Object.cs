@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Object - lifetime (== null once destroyed), Instantiate, Destroy, finds, attributes.
+// Stand-in for the Unity engine (UnityEngine): Object - lifetime (== null once destroyed), Instantiate, Destroy, find, attribute.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,11 +18,8 @@ public class Object
 	public override bool Equals(object _other) => (_other == null || _other is Object) && this == (Object)_other;
 	public override int GetHashCode() => base.GetHashCode();
 
-	public static Object Instantiate(Object _original) => Clone(_original, null, Quaternion.identity);
-	public static Object Instantiate(Object _original, Vector3 _position, Quaternion _rotation) => Clone(_original, _position, _rotation);
-
 	// Copies the hierarchy and every component's fields; references into the original point at the copy's objects.
-	static Object Clone(Object _original, Vector3? _position, Quaternion _rotation)
+	public static Object Instantiate(Object _original)
 	{
 		GameObject go = _original as GameObject ?? (_original as Component)?.gameObject;
 		if (ReferenceEquals(go, null)) return (Object)_original.MemberwiseClone();
@@ -31,8 +28,8 @@ public class Object
 		foreach (KeyValuePair<object, object> kv in map)
 			if (kv.Key is Component c && !(c is Transform)) CopyFields(c, kv.Value, map);
 		copy.name = go.name + "(Clone)";
-		copy.transform.m_Pos = _position ?? go.transform.position;
-		copy.transform.m_Rot = _position.HasValue ? _rotation : go.transform.rotation;
+		copy.transform.m_Pos = go.transform.position;
+		copy.transform.m_Rot = go.transform.rotation;
 		EngineLoop.AwakeTree(copy);
 		return (Object)map[_original];
 	}
@@ -80,8 +77,7 @@ public class Object
 		return list;
 	}
 
-	public static void Destroy(Object _obj) => Destroy(_obj, 0f);
-	public static void Destroy(Object _obj, float _t) { if (_obj) EngineLoop.s_Destroys.Add((_obj, Time.time + _t)); }
+	public static void Destroy(Object _obj) { if (_obj) EngineLoop.s_Destroys.Add(_obj); }
 	public static void DontDestroyOnLoad(Object _target)
 	{
 		GameObject go = _target as GameObject ?? (_target as Component)?.gameObject;
@@ -93,10 +89,6 @@ public class Object
 			if (go.activeInHierarchy && go.GetComponent(_type) is Component c) return c;
 		return null;
 	}
-	public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 }
 
 public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string _menuName) { } }
-public sealed class RequireComponent : Attribute { public RequireComponent(Type _requiredComponent) { } }
-public sealed class SerializeField : Attribute { }
-public sealed class HideInInspector : Attribute { }

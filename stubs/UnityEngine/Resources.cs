@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine;
 
@@ -12,7 +11,6 @@ public static class Resources
 	// Host seam.
 	public static void Register(string _path, Object _asset) => s_Assets[_path] = _asset;
 	public static Object Load(string _path) => s_Assets.TryGetValue(_path, out Object o) ? o : null;
-	public static T Load<T>(string _path) where T : Object => Load(_path) as T;
 }
 
 // Done at once (a coroutine yielding it resumes the next frame). There is no network: other addresses fail.
@@ -21,8 +19,6 @@ public class WWW : IDisposable
 	public string url { get; }
 	public byte[] bytes { get; } = new byte[0];
 	public string error { get; }
-	public bool isDone => true;
-	public string text => Encoding.UTF8.GetString(bytes);
 
 	public WWW(string _url)
 	{

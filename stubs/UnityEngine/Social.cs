@@ -11,14 +11,12 @@ namespace UnityEngine.SocialPlatforms
 		void ReportScore(long score, string board, Action<bool> callback);
 		void LoadAchievements(Action<IAchievement[]> callback);
 		void ShowAchievementsUI();
-		void ShowLeaderboardUI();
 	}
 	public interface ILocalUser
 	{
 		void Authenticate(Action<bool> callback);
 		bool authenticated { get; }
 		string id { get; }
-		string userName { get; }
 	}
 	public interface IAchievement
 	{
@@ -38,6 +36,5 @@ namespace UnityEngine
 		public static void ReportScore(long _score, string _board, Action<bool> _callback) => Active.ReportScore(_score, _board, _callback);
 		public static void LoadAchievements(Action<IAchievement[]> _callback) => Active.LoadAchievements(_callback);
 		public static void ShowAchievementsUI() => Active.ShowAchievementsUI();
-		public static void ShowLeaderboardUI() => Active.ShowLeaderboardUI();
 	}
 }

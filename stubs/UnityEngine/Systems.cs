@@ -10,41 +10,38 @@ namespace UnityEngine;
 public static class Time
 {
 	public static float timeScale { get; set; } = 1f;
-	public static float fixedDeltaTime => 0.02f;
 	public static float deltaTime => 0.02f * timeScale;
 	public static float time { get; internal set; }
 }
 
-public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+public enum KeyCode { Escape = 27 }
 
 public static class Input
 {
-	static bool s_Held, s_Down, s_Up, s_NextDown, s_NextUp;
+	static bool s_Held, s_Down, s_NextDown;
 	static readonly HashSet<KeyCode> s_Keys = new HashSet<KeyCode>(), s_NextKeys = new HashSet<KeyCode>();
 	public static bool GetMouseButton(int _button) => _button == 0 && s_Held;
 	public static bool GetMouseButtonDown(int _button) => _button == 0 && s_Down;
-	public static bool GetMouseButtonUp(int _button) => _button == 0 && s_Up;
 	public static bool GetKeyDown(KeyCode _key) => s_Keys.Contains(_key);
 
-	// Host seams: mouse button 0 held or released, a key pressed; down/up/key-down show during the next frame.
+	// Host seams: mouse button 0 held or released, a key pressed; down/key-down show during the next frame.
 	public static void SetMouseButton(bool _held)
 	{
 		s_NextDown |= _held && !s_Held;
-		s_NextUp |= !_held && s_Held;
 		s_Held = _held;
 	}
 	public static void PressKey(KeyCode _key) => s_NextKeys.Add(_key);
 
 	internal static void BeginFrame()
 	{
-		s_Down = s_NextDown; s_Up = s_NextUp; s_NextDown = s_NextUp = false;
+		s_Down = s_NextDown; s_NextDown = false;
 		s_Keys.UnionWith(s_NextKeys); s_NextKeys.Clear();
 	}
-	internal static void EndFrame() { s_Down = s_Up = false; s_Keys.Clear(); }
-	internal static void Clear() { EndFrame(); s_Held = s_NextDown = s_NextUp = false; s_NextKeys.Clear(); }
+	internal static void EndFrame() { s_Down = false; s_Keys.Clear(); }
+	internal static void Clear() { EndFrame(); s_Held = s_NextDown = false; s_NextKeys.Clear(); }
 }
 
-public enum SystemLanguage { Chinese, English, Japanese, Korean, Unknown }
+public enum SystemLanguage { English, Korean }
 
 public static class Application
 {
@@ -71,31 +68,29 @@ public static class Application
 	public static void OpenURL(string _url) => Console.WriteLine("OpenURL: " + _url);
 }
 
-// Kept in playerprefs.txt under persistentDataPath, a "i|s<TAB>key<TAB>value" line each (escaped).
+// Kept in playerprefs.txt under persistentDataPath, a "key<TAB>value" line each (the key escaped).
 public static class PlayerPrefs
 {
-	static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
+	static readonly Dictionary<string, int> s_Values = new Dictionary<string, int>();
 	static string FilePath => Path.Combine(Application.persistentDataPath, "playerprefs.txt");
 
 	internal static void Load()
 	{
 		s_Values.Clear();
 		if (!File.Exists(FilePath)) return;
-		foreach (string[] p in Array.ConvertAll(File.ReadAllLines(FilePath), l => Array.ConvertAll(l.Split('\t'), Uri.UnescapeDataString)))
-			s_Values[p[1]] = p[0] == "i" ? int.Parse(p[2]) : (object)p[2];
+		foreach (string[] p in Array.ConvertAll(File.ReadAllLines(FilePath), l => l.Split('\t')))
+			s_Values[Uri.UnescapeDataString(p[0])] = int.Parse(p[1]);
 	}
 	public static void Save()
 	{
 		var lines = new List<string>();
-		foreach (KeyValuePair<string, object> kv in s_Values)
-			lines.Add((kv.Value is int ? "i\t" : "s\t") + Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(kv.Value.ToString()));
+		foreach (KeyValuePair<string, int> kv in s_Values)
+			lines.Add(Uri.EscapeDataString(kv.Key) + "\t" + kv.Value);
 		File.WriteAllLines(FilePath, lines);
 	}
 	public static bool HasKey(string _key) => s_Values.ContainsKey(_key);
-	public static int GetInt(string _key, int _defaultValue = 0) => s_Values.TryGetValue(_key, out object v) && v is int i ? i : _defaultValue;
-	public static string GetString(string _key, string _defaultValue = "") => s_Values.TryGetValue(_key, out object v) && v is string s ? s : _defaultValue;
+	public static int GetInt(string _key, int _defaultValue = 0) => s_Values.TryGetValue(_key, out int v) ? v : _defaultValue;
 	public static void SetInt(string _key, int _value) => s_Values[_key] = _value;
-	public static void SetString(string _key, string _value) => s_Values[_key] = _value;
 }
 
 public static class Screen

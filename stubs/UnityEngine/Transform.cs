@@ -13,7 +13,6 @@ public class Transform : Component
 	internal Transform() { }
 
 	public Vector3 localPosition { get => m_Pos; set => m_Pos = value; }
-	public Quaternion localRotation { get => m_Rot; set => m_Rot = value; }
 	public Vector3 localScale { get => m_Scale; set => m_Scale = value; }
 
 	// Like Unity, setting the parent keeps the world position, rotation and scale.
@@ -45,12 +44,8 @@ public class Transform : Component
 		set => m_Rot = m_Parent != null ? Quaternion.Inverse(m_Parent.rotation) * value : value;
 	}
 	public Vector3 lossyScale => m_Parent != null ? Vector3.Scale(m_Parent.lossyScale, m_Scale) : m_Scale;
-	public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 	public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
-	public Vector3 up => rotation * Vector3.up;
 
-	public int childCount => m_Children.Count;
-	public Transform GetChild(int _index) => m_Children[_index];
 	public Transform Find(string _name) => m_Children.Find(c => c.name == _name);
 
 	public Vector3 TransformPoint(Vector3 _position)
@@ -63,6 +58,5 @@ public class Transform : Component
 		Vector3 v = Quaternion.Inverse(m_Rot) * ((m_Parent != null ? m_Parent.InverseTransformPoint(_position) : _position) - m_Pos);
 		return new Vector3(v.x / m_Scale.x, v.y / m_Scale.y, v.z / m_Scale.z);
 	}
-	public Matrix4x4 localToWorldMatrix => Matrix4x4.Of(TransformPoint);
 	public Matrix4x4 worldToLocalMatrix => Matrix4x4.Of(InverseTransformPoint);
 }

@@ -137,8 +137,8 @@ public class PRISAVEXCustomLineRenderer : MonoBehaviour {
 			if (m_ColorScrolls)
 			{
 
-				VertexColorList.Add(VertexColorList[VertexColorList.Count - 1]);
-				VertexColorList.Add(VertexColorList[VertexColorList.Count - 1]);
+				VertexColorList.Insert(0, VertexColorList[VertexColorList.Count - 1]);
+				VertexColorList.Insert(0, VertexColorList[VertexColorList.Count - 1]);
 
 				VertexColorList.RemoveAt(VertexColorList.Count - 1);
 				VertexColorList.RemoveAt(VertexColorList.Count - 1);

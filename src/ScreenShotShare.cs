@@ -160,6 +160,7 @@ public class ScreenShotShare : MonoBehaviour {
 		
 		// Uploads the SetPixel changes so the texture can be shown and encoded.
 		screenTexture.Apply();
+		Destroy( m_CreatedTexture );
 		m_CreatedTexture = screenTexture;
 		
 		byte[] dataToSave = screenTexture.EncodeToPNG();	
@@ -205,7 +206,7 @@ public class ScreenShotShare : MonoBehaviour {
 		
 			//put image extra
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType", "image/png");
 			
 			//call startActivity of the current activity
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");

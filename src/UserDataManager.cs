@@ -254,10 +254,15 @@ public class UserDataManager  {
 		{	
 			byte[] value = _www.bytes;
 			UserDataStruct loadData = ConvertToUserDataStruct(value);
-			// The in-memory data is the first argument, so where both sides hold a value it wins
-			// for jewels, the user ID and the sound flag; only scores, play count and unlocked
-			// progress come from the file.
-			SetUserDataStruct(MergedUserDataStruct(GetUserDataStruct(), loadData));							
+			// The in-memory defaults are the base, so the merge takes scores, play count and
+			// unlocked progress from the file; jewels, the user ID, the save count and the sound
+			// flag are then taken from the file too.
+			UserDataStruct mergedData = MergedUserDataStruct(GetUserDataStruct(), loadData);
+			mergedData.UserID = loadData.UserID;
+			mergedData.GameJewel = loadData.GameJewel;
+			mergedData.SaveDataCount = loadData.SaveDataCount;
+			mergedData.SoundFlag = loadData.SoundFlag;
+			SetUserDataStruct(mergedData);
 		}else if(_state== PRISAVEXFileSaveLoader.LOAD_STATE_LOADFAILED)
 		{		
 		}else if( _state== PRISAVEXFileSaveLoader.LOAD_STATE_LOADFAILED_NOFILE)

@@ -28,7 +28,7 @@ public class DataTests
     public void SavedDataComesBackAfterRestart()
     {
         string dir = TestKit.Start();
-        U.GamePlayCount = 30; U.TotalScore = 300; U.MaxScore = 35;
+        U.GamePlayCount = 30; U.TotalScore = 300; U.MaxScore = 35; U.SetGainJewel(12);
         Mission(Constant.T100_MISSION_TYPE_GAMEPLAY, 30);
         Mission(Constant.T100_MISSION_TYPE_MAXSCORE, 35);
         Mission(Constant.T100_MISSION_TYPE_LARGEPILL, 7);
@@ -38,7 +38,7 @@ public class DataTests
         Assert.True(File.Exists(Path.Combine(dir, "userdata.data")));
 
         TestKit.Start(dir);
-        Assert.Equal(new[] { 30, 300, 35 }, new[] { U.GamePlayCount, U.TotalScore, U.MaxScore });
+        Assert.Equal(new[] { 30, 300, 35, 12 }, new[] { U.GamePlayCount, U.TotalScore, U.MaxScore, U.GetGameJewel() });
         Assert.True(M(3).Unlocked);
         Assert.False(M(4).Unlocked);
         Assert.Equal(30f, M(4).CurCount);

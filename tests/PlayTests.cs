@@ -209,6 +209,10 @@ public class PlayTests
         Assert.Equal(v.Length, m.colors.Length);
         float width = Ch.GetComponent<PRISAVEXCustomLineRenderer>().m_Width;
         for (int i = 0; i < v.Length; i += 2) Assert.Equal(width, Vector3.Distance(v[i], v[i + 1]), 3);
+        Ch.GetComponent<PRISAVEXCustomLineRenderer>().m_ColorScrolls = true;
+        Color head = m.colors[0];
+        TestKit.Run("frames 1");
+        Assert.NotEqual(head, m.colors[0]);
     }
 
     // The equipped character's theme picks the colours, the BGM and the obstacle set, and its own rise speed

@@ -14,9 +14,6 @@ public class AudioManager : MonoBehaviour
     public const string SOUND_SPEEDDOWN = "Sound/SpeedDown";
     public const string SOUND_GAMEOVER = "Sound/GameOver";
 
-    // 사운드 on/off 는 PlayerPrefs 에 따로 저장 (유저 데이터 병합이 이 값을 덮지 않는다)
-    const string SOUND_FLAG_KEY = "SoundFlag";
-
     private static AudioManager instance;
 
     protected AudioSource m_BGMSource;
@@ -51,9 +48,6 @@ public class AudioManager : MonoBehaviour
         m_BGMSource = gameObject.AddComponent<AudioSource>();
         m_BGMSource.loop = true;
         m_SoundSource = gameObject.AddComponent<AudioSource>();
-
-        if (PlayerPrefs.HasKey(SOUND_FLAG_KEY))
-            UserDataManager.Instance.SoundFlag = PlayerPrefs.GetInt(SOUND_FLAG_KEY) == 1;
     }
 
     void OnDestroy()
@@ -74,8 +68,6 @@ public class AudioManager : MonoBehaviour
     {
         UserDataManager.Instance.SoundFlag = _flag;
         m_BGMSource.mute = !_flag;
-        PlayerPrefs.SetInt(SOUND_FLAG_KEY, _flag ? 1 : 0);
-        PlayerPrefs.Save();
         UserDataManager.Instance.SaveUserData();
     }
 

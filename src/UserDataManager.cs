@@ -254,6 +254,12 @@ public class UserDataManager  {
 		{	
 			byte[] value = _www.bytes;
 			UserDataStruct loadData = ConvertToUserDataStruct(value);
+			// A damaged or empty file gives a default struct with no lists; the defaults from
+			// Initialize stay then, the sound on included.
+			if(loadData.m_CharacterInfoList == null)
+			{
+				return;
+			}
 			// The in-memory defaults are the base, so the merge takes scores, play count and
 			// unlocked progress from the file; jewels, the user ID, the save count and the sound
 			// flag are then taken from the file too.

@@ -50,6 +50,7 @@ public class DataTests
     static void AssertDefaults()
     {
         Assert.Equal(new[] { 0, 0, 0 }, new[] { U.GamePlayCount, U.MaxScore, U.TotalScore });
+        Assert.True(U.SoundFlag);
         Assert.Empty(U.m_MissionUserInfoList);
         GameCharacterUserInfo only = Assert.Single(U.m_CharacterInfoList);
         Assert.True(only.Index == 1 && only.Unlocked && only.Equip);

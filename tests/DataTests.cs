@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
-// Issue 3: the save file, missions, jewels, server time and the merge rules, through the game's own classes.
+// The save file, missions, jewels, server time and the merge rules, through the game's own classes.
 public class DataTests
 {
     static UserDataManager U { get { return UserDataManager.Instance; } }

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The menu jobs of issue 5 through the host: Splash, Main (sound, character screen, equip, lock alert,
+// The menu through the host: Splash, Main (sound, character screen, equip, lock alert,
 // how-to, escape chain, play, fly-by preview) and the Update scene.
 public class MenuTests
 {

@@ -6,7 +6,7 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-// Issue 4 through the Main screen (GameMainUI) and the cloud save: sign-in or refusal, cloud slot 1 across
+// Google Play Games through the Main screen (GameMainUI) and the cloud save: sign-in or refusal, cloud slot 1 across
 // devices (data folders sharing one cloud folder), the leaderboard and achievements.
 public class PlayGamesTests
 {

@@ -129,7 +129,7 @@ public class ProtoTests
         Assert.InRange(px.sprite.dimensions.y, 426.99f, 427.01f);
     }
 
-    // issue 2: the program reads commands from standard input until quit.
+    // The program reads commands from standard input until quit.
     [Fact]
     public void ProgramRunsTypedCommandsUntilQuit()
     {

@@ -35,19 +35,19 @@ public class GameBalanceDataManager
                     return 0;
                 }
 
-                string x = LoadingWindows.NextD(m_ShowAdmob, Constant.DefalutAppName);
+                string tempString = LoadingWindows.NextD(m_ShowAdmob, Constant.DefalutAppName);
 
                 // int.Parse throws if NextD does not return a plain integer string.
-                int a = int.Parse(x);
-                return a;
+                int nResult = int.Parse(tempString);
+                return nResult;
             }
 
             set
             {
                 // The value is kept only in the form NextE returns, keyed by
                 // Constant.DefalutAppName, so reads must go through NextD with the same key.
-                string x = LoadingWindows.NextE(value.ToString(), Constant.DefalutAppName);
-                m_ShowAdmob = x;
+                string appendstr = LoadingWindows.NextE(value.ToString(), Constant.DefalutAppName);
+                m_ShowAdmob = appendstr;
             }
         }
 
@@ -61,16 +61,16 @@ public class GameBalanceDataManager
                     return 0;
                 }
 
-                string x = LoadingWindows.NextD(m_ShowAdmobAmount, Constant.DefalutAppName);
+                string tempString = LoadingWindows.NextD(m_ShowAdmobAmount, Constant.DefalutAppName);
 
-                int a = int.Parse(x);
-                return a;
+                int nResult = int.Parse(tempString);
+                return nResult;
             }
 
             set
             {
-                string x = LoadingWindows.NextE(value.ToString(), Constant.DefalutAppName);
-                m_ShowAdmobAmount = x;
+                string appendstr = LoadingWindows.NextE(value.ToString(), Constant.DefalutAppName);
+                m_ShowAdmobAmount = appendstr;
             }
         }
     };
@@ -109,19 +109,19 @@ public class GameBalanceDataManager
                 return 0;
             }
 
-            string x = LoadingWindows.NextD(m_ShowAdmob, Constant.DefalutAppName);
+            string tempString = LoadingWindows.NextD(m_ShowAdmob, Constant.DefalutAppName);
 
             // int.Parse throws a FormatException if NextD returns text that is not an integer.
-            int a = int.Parse(x);
-            return a;
+            int nResult = int.Parse(tempString);
+            return nResult;
         }
 
         set
         {
             // Only the NextE result is kept, so the stored string and the int seen by callers
             // differ.
-            string x = LoadingWindows.NextE(value.ToString(), Constant.DefalutAppName);
-            m_ShowAdmob = x; 
+            string appendstr = LoadingWindows.NextE(value.ToString(), Constant.DefalutAppName);
+            m_ShowAdmob = appendstr; 
         }
     }
 
@@ -135,16 +135,16 @@ public class GameBalanceDataManager
                 return 0;
             }
 
-            string x = LoadingWindows.NextD(m_ShowAdmobAmount, Constant.DefalutAppName);
+            string tempString = LoadingWindows.NextD(m_ShowAdmobAmount, Constant.DefalutAppName);
 
-            int a = int.Parse(x);
-            return a;
+            int nResult = int.Parse(tempString);
+            return nResult;
         }
 
         set
         {
-            string x = LoadingWindows.NextE(value.ToString(), Constant.DefalutAppName);
-            m_ShowAdmobAmount = x; 
+            string appendstr = LoadingWindows.NextE(value.ToString(), Constant.DefalutAppName);
+            m_ShowAdmobAmount = appendstr; 
         }
     }
 

@@ -207,16 +207,16 @@ public class GameMainUI : MonoBehaviour
     public void UpdateMission()
     {
         // Local device time, so the holiday checks follow the device clock and time zone.
-        System.DateTime myTimeTime = System.DateTime.Now;
+        System.DateTime now = System.DateTime.Now;
 
         // 크리스마스 미션
-        if (myTimeTime.Month == 12 && myTimeTime.Day == 25)
+        if (now.Month == 12 && now.Day == 25)
         {
             // 12월 25일에 XMAS 미션 완료
             GameMissionDataManager.Instance.SetMissionData(Constant.T100_MISSION_TYPE_XMAS, 1f);            
         }
         // 크리스마스 이브 미션
-        else if(myTimeTime.Month == 12 && myTimeTime.Day == 24)
+        else if(now.Month == 12 && now.Day == 24)
         {
             // 12월 24일에 크리스마스 이브 미션 완료
             GameMissionDataManager.Instance.SetMissionData(Constant.T100_MISSION_TYPE_XMASEVE, 1f);            

@@ -131,7 +131,6 @@ public class ScreenShotShare : MonoBehaviour {
 			// screen with a 400-wide overlay starts at x = 340.
 			int startx = screenTexture.width/2 - width/2;		// 가운데 정렬
 			int starty = 0;
-			int widhtstartindex = 0; 							// 화면 넓이 - width(텍스쳐 넓이)
 			
 			for(int i = 0; i < width; ++i)
 			{

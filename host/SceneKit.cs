@@ -94,9 +94,10 @@ public static class SceneKit
     public static void GameAssets()
     {
         foreach (string path in new[] { AudioManager.SOUND_CLICK, AudioManager.SOUND_SCORE, AudioManager.SOUND_SIZEUP,
-            AudioManager.SOUND_SIZEDOWN, AudioManager.SOUND_SPEEDUP, AudioManager.SOUND_SPEEDDOWN, AudioManager.SOUND_GAMEOVER,
-            "BGM/Theme1", "BGM/Theme2", "BGM/Theme3" })
+            AudioManager.SOUND_SIZEDOWN, AudioManager.SOUND_SPEEDUP, AudioManager.SOUND_SPEEDDOWN, AudioManager.SOUND_GAMEOVER })
             Clip(path);
+        foreach (GameThemeBalanceInfo theme in GameBalanceDataManager.Instance.m_ThemeList)
+            Clip(theme.BGM);
 
         foreach (GameCharacterBalanceInfo info in GameBalanceDataManager.Instance.m_CharacterList)
         {
